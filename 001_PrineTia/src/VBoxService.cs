@@ -16,6 +16,7 @@ namespace PrineTia
             InitializeComponent();
             this.CanHandleSessionChangeEvent = true;
             SystemEvents.EventsThreadShutdown += new EventHandler(eventThread_BeforeShutdown);
+            SystemEvents.SessionEnding += new SessionEndingEventHandler(SystemEvents_SessionEnding);
         }
 
         protected override void OnStart(string[] args)

@@ -5,7 +5,7 @@ using System.ServiceProcess;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Timers;
-using SH_VBoxLibrary;
+using PrineTia.Classes;
 using SH_VBoxServiceTrayApp.WForms;
 
 namespace SH_VBoxServiceTrayApp
@@ -50,8 +50,10 @@ namespace SH_VBoxServiceTrayApp
                     System.Windows.Forms.MessageBox.Show(@"VBoxTrinketService was not properly installed!
 VBoxTrinket can't start....", "Error Initiating VBoxTrinket!", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                     // Disposing and returning leaves no notify icon or menu, and serviceref stays
-                    // null, so nothing below may run once the service is missing.
+                    // null, so nothing below may run once the service is missing; Application.Exit
+                    // makes Application.Run return at once, so the program ends.
                     this.Dispose();
+                    Application.Exit();
                     return;
                 }
 

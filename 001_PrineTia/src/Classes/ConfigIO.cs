@@ -84,20 +84,17 @@ namespace PrineTia.Classes
             {
                 xdoc = XDocument.Load(reader);
             }
-            // FirstNode.ToString() returns the raw node text, so entities stay escaped; an empty
-            // element throws a NullReferenceException.
-            vbmFolderPath = xdoc.Root.Element("VBOXMANAGEFOLDERLOCATION").FirstNode.ToString();
-            vmsFolderPath = xdoc.Root.Element("VMSFOLDERLOCATION").FirstNode.ToString();
+            vbmFolderPath = xdoc.Root.Element("VBOXMANAGEFOLDERLOCATION").Value;
+            vmsFolderPath = xdoc.Root.Element("VMSFOLDERLOCATION").Value;
 
             // Every child of VMS is read, whatever its name; each must hold a VMNAME element or
             // the loop throws.
             IEnumerable<XNode> nodes = xdoc.Root.Element("VMS").Elements();
 
+            VmList.Clear();
             foreach (XElement item in nodes)
             {
-                // Adds to the existing list without clearing it, so each further call duplicates
-                // every name.
-                VmList.Add(item.Element("VMNAME").FirstNode.ToString());
+                VmList.Add(item.Element("VMNAME").Value);
             }
         }
 

@@ -2,7 +2,9 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.ServiceProcess;
+using System.Threading;
 using System.Xml.Linq;
 using PrineTia.Classes;
 using Xunit;
@@ -49,6 +51,32 @@ namespace PrineTia.Tests
         }
 
         [Fact]
+        public void OnlyALogoffPowersTheVmsOff()
+        {
+            new XDocument(new XElement("Root",
+                new XElement("VBOXMANAGEFOLDERLOCATION", StubFolder),
+                new XElement("VMSFOLDERLOCATION", Folder),
+                new XElement("VMS", new XElement("VM1", new XElement("VMNAME", "My VM"))))).Save(ConfigFile);
+            ConfigIO.readConfig();
+            VBoxService service = new VBoxService();
+            // The manager that OnStart's worker makes after its wait.
+            typeof(VBoxService).GetField("VBGM", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(service, new VBoxGreatManager());
+
+            foreach (SessionChangeReason reason in new[] { SessionChangeReason.SessionLogon, SessionChangeReason.SessionLock,
+                SessionChangeReason.SessionUnlock, SessionChangeReason.RemoteConnect, SessionChangeReason.SessionLogoff })
+            {
+                object change = Activator.CreateInstance(typeof(SessionChangeDescription),
+                    BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { reason, 1 }, null);
+                typeof(VBoxService).GetMethod("OnSessionChange", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(service, new[] { change });
+            }
+            WaitUntil(() => VBoxManageCalls().Length > 0);
+            Thread.Sleep(1000);
+
+            Assert.Equal(new[] { "[controlvm] [My VM] [poweroff]" }, VBoxManageCalls());
+        }
+
+        [Fact]
         public void FirstReadWritesTheDefaultsAndSavedNamesReadBackOnce()
         {
             ConfigIO.readConfig();
@@ -79,9 +107,9 @@ namespace PrineTia.Tests
             // Mono's installutil, as the README runs it.
             Process.Start(Path.Combine(Path.GetDirectoryName(typeof(object).Assembly.Location), "installutil.exe"),
                 "PrineTia.exe").WaitForExit();
-            WaitUntil(() => service.Status == ServiceControllerStatus.Running);
+            service.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromSeconds(10));
             service.Stop();
-            WaitUntil(() => service.Status == ServiceControllerStatus.Stopped);
+            service.WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(10));
 
             Assert.False(File.Exists("VBoxTrinketService.lock"));
             Assert.Empty(VBoxManageCalls());

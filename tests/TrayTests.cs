@@ -1,4 +1,9 @@
 extern alias tray;
+using System;
+using System.IO;
+using System.Reflection;
+using System.ServiceProcess;
+using System.Threading;
 using System.Windows.Forms;
 using PrineTia.Classes;
 using Xunit;
@@ -8,6 +13,70 @@ namespace PrineTia.Tests
 {
     public class TrayTests : TestFolder
     {
+        private static readonly Type TrayClass = typeof(FormConfigOptions).Assembly.GetType("SH_VBoxServiceTrayApp.TrayClass");
+
+        private object StartTray(string servicePath)
+        {
+            File.WriteAllText("VBoxTrinketService.service", servicePath);
+            return Activator.CreateInstance(TrayClass, true);
+        }
+
+        private static void Click(object tray, string handler)
+        {
+            TrayClass.GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tray, new object[] { null, EventArgs.Empty });
+        }
+
+        private static bool IsChecked(object tray, string item)
+        {
+            return ((MenuItem)TrayClass.GetField(item, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tray)).Checked;
+        }
+
+        private static bool IsRunning()
+        {
+            return new ServiceController("VBoxTrinketService").Status == ServiceControllerStatus.Running;
+        }
+
+        [Fact]
+        public void MenuStartsAndStopsTheServiceAlsoAfterItWasStartedOrStoppedElsewhere()
+        {
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PrineTia.exe"), "PrineTia.exe");
+            ServiceController elsewhere = new ServiceController("VBoxTrinketService");
+            object tray = StartTray(Path.Combine(Folder, "PrineTia.exe"));
+            Assert.True(IsChecked(tray, "itemStopService"));
+
+            elsewhere.Start();
+            elsewhere.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromSeconds(10));
+            Click(tray, "StopVBoxService");
+            Assert.False(IsRunning());
+
+            Click(tray, "StartVBoxService");
+            Assert.True(IsRunning());
+            Assert.True(IsChecked(tray, "itemStartService"));
+            Assert.False(IsChecked(tray, "itemStopService"));
+
+            elsewhere.Stop();
+            elsewhere.WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(10));
+            Click(tray, "StartVBoxService");
+            Assert.True(IsRunning());
+
+            Click(tray, "StopVBoxService");
+            Assert.False(IsRunning());
+            Assert.False(IsChecked(tray, "itemStartService"));
+            Assert.True(IsChecked(tray, "itemStopService"));
+        }
+
+        [Fact]
+        public void MenuStartGivesUpOnAServiceThatDoesNotStart()
+        {
+            object tray = StartTray(Path.Combine(Folder, "Missing.exe"));
+
+            Thread click = new Thread(() => Click(tray, "StartVBoxService")) { IsBackground = true };
+            click.Start();
+            Assert.True(click.Join(TimeSpan.FromSeconds(60)));
+            Assert.False(IsChecked(tray, "itemStartService"));
+            Assert.True(IsChecked(tray, "itemStopService"));
+        }
+
         [Fact]
         public void ConfigWindowShowsTheConfigOnDiskAndSavesWhatWasEdited()
         {

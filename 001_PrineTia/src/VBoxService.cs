@@ -60,9 +60,10 @@ namespace PrineTia
         protected override void OnSessionChange(SessionChangeDescription changeDescription)
         {
             base.OnSessionChange(changeDescription);
-            // Every session change, logon as well as logoff, powers off all configured VMs.
+            // Only a logoff powers off all configured VMs; a logon, lock, unlock or remote connect
+            // leaves them running.
             this.RequestAdditionalTime(2 * 60 * 1000);
-            if (VBGM != null)
+            if (VBGM != null && changeDescription.Reason == SessionChangeReason.SessionLogoff)
                 VBGM.stopEngine();
         }
 

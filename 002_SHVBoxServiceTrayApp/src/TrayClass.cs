@@ -160,14 +160,25 @@ VBoxTrinket can't start....", "Error Initiating VBoxTrinket!", System.Windows.Fo
 
         private void StartVBoxService(object sender, EventArgs e)
         {
-            // Start is skipped while the service is already running or on its way there, so a
-            // second click does not call Start on a service that is not stopped.
-            if (serviceref.Status != ServiceControllerStatus.Running && serviceref.Status != ServiceControllerStatus.StartPending && serviceref.Status != ServiceControllerStatus.ContinuePending)
+            // The controller keeps the status it last read; Refresh reads it again, so a start or
+            // stop from outside the tray is seen.
+            serviceref.Refresh();
+            // Start is only called on a stopped service, so a click while it runs, starts, pauses
+            // or stops does nothing.
+            if (serviceref.Status == ServiceControllerStatus.Stopped)
             {
                 serviceref.Start();
-                // WaitForStatus has no timeout here, so the menu handler blocks the UI thread
-                // until the service reports Running.
-                serviceref.WaitForStatus(ServiceControllerStatus.Running);
+                // The menu handler blocks the UI thread until the service reports Running, for at
+                // most the 30 seconds that Windows gives a service to start; if it does not run by
+                // then (it failed and stopped again), the checks stay as they are.
+                try
+                {
+                    serviceref.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromSeconds(30));
+                }
+                catch (System.ServiceProcess.TimeoutException)
+                {
+                    return;
+                }
                 itemStartService.Checked = true;
                 itemStopService.Checked = false;
             }
@@ -175,6 +186,7 @@ VBoxTrinket can't start....", "Error Initiating VBoxTrinket!", System.Windows.Fo
 
         private void StopVBoxService(object sender, EventArgs e)
         {
+            serviceref.Refresh();
             // Stop is skipped while the service is stopping, stopped or still starting, so it is
             // only sent from a settled running or paused state.
             if (serviceref.Status != ServiceControllerStatus.Stopped && serviceref.Status != ServiceControllerStatus.StopPending && serviceref.Status != ServiceControllerStatus.StartPending && serviceref.Status != ServiceControllerStatus.ContinuePending)
@@ -292,9 +304,9 @@ VBoxTrinket can't start....", "Error Initiating VBoxTrinket!", System.Windows.Fo
                         // If iconic, we need to restore the window.
                         if (IsIconic(windowHandle))
                         {
-                            // Show command 3 is passed to ShowWindowAsync to bring back a
+                            // Show command 9 (restore) is passed to ShowWindowAsync to bring back a
                             // minimized window before it is made the foreground window.
-                            ShowWindowAsync(windowHandle, 3);
+                            ShowWindowAsync(windowHandle, 9);
                         }
                         // Bring it to the foreground.
                         SetForegroundWindow(windowHandle);

@@ -1,16 +1,20 @@
 // Stand-in for the Windows service control manager's ServiceController, built on non-Windows only.
 // A service counts as installed when <ServiceName>.service in the current folder holds the path of
 // its program; it runs while the process whose id <ServiceName>.lock holds lives, and
-// <ServiceName>.stop asks it to stop (see ServiceBase.Run).
+// <ServiceName>.stop asks it to stop (see ServiceBase.Run). As on Windows, Status keeps what it
+// last read until Refresh or WaitForStatus reads it again.
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
 
 namespace System.ServiceProcess
 {
-    public class ServiceController
+    public class ServiceController : Component
     {
+        private ServiceControllerStatus? status;
+
         public ServiceController(string name)
         {
             ServiceName = name;
@@ -22,15 +26,27 @@ namespace System.ServiceProcess
         {
             get
             {
-                try
-                {
-                    int id = int.Parse(File.ReadAllText(LockFile(ServiceName)));
-                    return Process.GetProcessById(id).HasExited ? ServiceControllerStatus.Stopped : ServiceControllerStatus.Running;
-                }
-                catch (Exception e) when (e is IOException || e is FormatException || e is ArgumentException)
-                {
-                    return ServiceControllerStatus.Stopped;
-                }
+                if (status == null)
+                    status = ReadStatus();
+                return status.Value;
+            }
+        }
+
+        public void Refresh()
+        {
+            status = null;
+        }
+
+        private ServiceControllerStatus ReadStatus()
+        {
+            try
+            {
+                int id = int.Parse(File.ReadAllText(LockFile(ServiceName)));
+                return Process.GetProcessById(id).HasExited ? ServiceControllerStatus.Stopped : ServiceControllerStatus.Running;
+            }
+            catch (Exception e) when (e is IOException || e is FormatException || e is ArgumentException)
+            {
+                return ServiceControllerStatus.Stopped;
             }
         }
 
@@ -58,8 +74,18 @@ namespace System.ServiceProcess
 
         public void WaitForStatus(ServiceControllerStatus desiredStatus)
         {
-            while (Status != desiredStatus)
+            WaitForStatus(desiredStatus, TimeSpan.MaxValue);
+        }
+
+        public void WaitForStatus(ServiceControllerStatus desiredStatus, TimeSpan timeout)
+        {
+            DateTime start = DateTime.UtcNow;
+            for (Refresh(); Status != desiredStatus; Refresh())
+            {
+                if (DateTime.UtcNow - start > timeout)
+                    throw new TimeoutException("The service did not reach the " + desiredStatus + " status in time.");
                 Thread.Sleep(250);
+            }
         }
 
         internal static string LockFile(string serviceName)

@@ -67,8 +67,9 @@ namespace PrineTia.Classes
         private void ExecCommand(string cmdline)
         {
             // The returned process is not awaited, so commands may overlap and their exit codes
-            // are never read.
+            // are never read; its handle is released at once.
             Process pl = ApplicationLoader.CreateProcessAsUser(this.vboxmanagepath, cmdline);
+            pl.Dispose();
         }
 
         private void ExecDelayedCommand(string cmdline)

@@ -45,6 +45,7 @@ namespace PrineTia.Classes.Installer_Class
             base.OnAfterInstall(savedState);
             ServiceController sc = new ServiceController(MyServiceName);
             sc.Start();
+            sc.Dispose();
         }
 
         protected override void Dispose(bool disposing)

@@ -42,7 +42,6 @@ namespace PrineTia.Classes
 
         private ConfigIO()
         {
-            ;
         }
 
         public static void readConfig()
@@ -89,7 +88,7 @@ namespace PrineTia.Classes
 
             // Every child of VMS is read, whatever its name; each must hold a VMNAME element or
             // the loop throws.
-            IEnumerable<XNode> nodes = xdoc.Root.Element("VMS").Elements();
+            IEnumerable<XElement> nodes = xdoc.Root.Element("VMS").Elements();
 
             VmList.Clear();
             foreach (XElement item in nodes)
@@ -116,7 +115,7 @@ namespace PrineTia.Classes
             for (int i = 1; i <= VmList.Count; i++)
             {
                 doc.Root.Element("VMS").Add(
-                    new XElement(String.Format("VM{0}", i), new XElement("VMNAME", VmList[i - 1].ToString())));
+                    new XElement(String.Format("VM{0}", i), new XElement("VMNAME", VmList[i - 1])));
             }
 
             doc.Save(filexml);

@@ -68,8 +68,8 @@ namespace PrineTia.Classes
         {
             // The returned process is not awaited, so commands may overlap and their exit codes
             // are never read; its handle is released at once.
-            Process pl = ApplicationLoader.CreateProcessAsUser(this.vboxmanagepath, cmdline);
-            pl.Dispose();
+            Process process = ApplicationLoader.CreateProcessAsUser(this.vboxmanagepath, cmdline);
+            process.Dispose();
         }
 
         private void ExecDelayedCommand(string cmdline)

@@ -18,7 +18,7 @@ namespace PrineTia.Classes.Installer_Class
             ServiceInstaller myServiceInstaller = new ServiceInstaller();
             myServiceInstaller.ServiceName = MyServiceName;
             myServiceInstaller.DisplayName = MyServiceName;
-            myServiceInstaller.Description = "Service Gracefully Controls VM's from VirtualBox Manager with VBoxMagane.exe";
+            myServiceInstaller.Description = "Service Gracefully Controls VM's from VirtualBox Manager with VBoxManage.exe";
             // Delayed automatic start, on top of the three-minute sleep in OnStart, pushes VM
             // start-up well after boot.
             myServiceInstaller.DelayedAutoStart = true;
